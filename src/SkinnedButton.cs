@@ -59,8 +59,11 @@ namespace SkinLib {
 
             // Button starts up & outside the region
             m_buttonDown = false;
-            // Hover and click audio start as default structs until the skin assigns them.
             m_inRegion   = false;
+
+            // Hover and click audio start with no file until the skin assigns them.
+            m_hoverAudio  = new AudioConfig("", 0);
+            m_selectAudio = new AudioConfig("", 0);
 
             // Set the default colour
             m_textColour = Color.White;
