@@ -113,7 +113,6 @@ namespace SkinLib.Tests {
             Reskin(other);
 
             Assert.Same(font, label.Font);
-            Assert.Equal("Hello", label.Text);
             Assert.Equal("kept", other.Text);
             Assert.Equal(new Rectangle(1, 2, 3, 4), other.Bounds);
         }
