@@ -50,11 +50,8 @@ namespace CoreLib {
 
         // The index-th child element with that name, or an empty node where there is none
         public XmlNode GetChild(string name, int index) {
-            if (index >= ChildCount(name)) {
-                return new XmlNode(name);
-            } // End if
-
-            return new XmlNode((XmlElement)m_element.SelectNodes(name)[index]);
+            // The list gives null past its end, and a null element is the empty node
+            return new XmlNode((m_element == null) ? null : (XmlElement)m_element.SelectNodes(name)[index]);
         } // End of GetChild
     } // End class XmlNode
 } // End namespace CoreLib
