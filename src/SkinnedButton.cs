@@ -108,7 +108,7 @@ namespace SkinLib {
         protected override void OnMouseEnter(EventArgs e) {
             // Play the audio only when we weren't already
             // in the region.
-            if (!m_inRegion && m_hoverAudio.file.Length != 0) {
+            if (!m_inRegion && !String.IsNullOrEmpty(m_hoverAudio.file)) {
                 // Load up the sound
                 if (m_buttonAudio == null) {
                     // A single player is shared by both sounds. Opening the click sound replaces
@@ -144,7 +144,7 @@ namespace SkinLib {
         // Fired when the user clicks on the button
         protected override void OnClick(EventArgs e) {
             // Play the selected sound
-            if (m_selectAudio.file.Length != 0) {
+            if (!String.IsNullOrEmpty(m_selectAudio.file)) {
                 // Load up the sound
                 if (m_buttonAudio == null) {
                     // This is the same shared player as the hover sound; the last file opened is

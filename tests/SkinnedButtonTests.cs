@@ -23,6 +23,9 @@ namespace SkinLib.Tests {
         public void PlaysHoverSoundOnFirstEnterAndActivateSoundOnClick() {
             SkinnedButton button = Skinned("<audio><event type='hover' file='hover.wav' volume='-500'/><event type='activate' file='click.wav' volume='-20'/></audio>");
             SkinnedButton silent = new SkinnedButton();
+            // A host clears a sound with the struct's default, whose file is null
+            silent.HoverAudio = new AudioConfig();
+            silent.SelectAudio = new AudioConfig();
             StringWriter output = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(output);
