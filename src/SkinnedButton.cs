@@ -206,6 +206,9 @@ namespace SkinLib {
             // The text is centred. A 100 pixel wide button with 40 pixels of text draws it at x =
             // (100-40)*0.5 = 30.
             e.Graphics.DrawString(Text, Font, textBrush, (Size.Width-textRender.Width) * 0.5f, (Size.Height-textRender.Height) * 0.5f);
+
+            // Release the brush's GDI handle
+            textBrush.Dispose();
         } // End of OnPaint
 
         // Required method for Designer support - do not modify
