@@ -75,6 +75,11 @@ namespace SkinLib {
                 if (components != null) {
                     components.Dispose();
                 } // End if components != null
+
+                // Release the sound player
+                if (m_buttonAudio != null) {
+                    m_buttonAudio.Dispose();
+                } // End if m_buttonAudio != null
             } // End if disposing
 
             // Base dispose

@@ -44,6 +44,10 @@ namespace Microsoft.DirectX.AudioVideoPlayback {
             Console.WriteLine("Audio: play " + m_file + " (" + m_length + " bytes) at volume " + m_volume);
         } // End of Play
 
+        // Release the sound device: the stand-in holds none, so there is nothing to release
+        public void Dispose() {
+        } // End of Dispose
+
         //
         // Properties
         //
