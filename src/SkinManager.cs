@@ -72,16 +72,16 @@ namespace SkinLib {
             if (GetSkinParameters(controlName, controlType, ref node)) {
                 // Callers reach this only when an element matched. The "audio" child is fetched
                 // without the HasChild check that ReskinButton uses.
-                XmlNode audioConfigurations = (XmlNode)node.GetChild("audio", 0);
+                XmlNode audioConfigurations = node.GetChild("audio", 0);
 
                 // If the control has audio configurations
                 int total = audioConfigurations.ChildCount(audioType);
                 for (int i=0;i<total;i++) {
                     // Get the audio node
-                    XmlNode audioFile = (XmlNode)audioConfigurations.GetChild(audioType, i);
+                    XmlNode audioFile = audioConfigurations.GetChild(audioType, i);
 
                     // Store the data
-                    audio.Add(new AudioConfig(m_skinPath+(string)audioFile.Attribute("file", ""), Convert.ToInt32(audioFile.Attribute("volume", "0"))));
+                    audio.Add(new AudioConfig(m_skinPath+audioFile.Attribute("file", ""), Convert.ToInt32(audioFile.Attribute("volume", "0"))));
                 } // End for loop
             } // End if
 
@@ -178,7 +178,7 @@ namespace SkinLib {
                 XmlNode defaultState = GetState(ref node, "default");
 
                 // Apply the configuration
-                string setting = (string)defaultState.Attribute("foreColour", "");
+                string setting = defaultState.Attribute("foreColour", "");
                 if (setting.Length > 0) {
                     // The colour is parsed as 32-bit hex ARGB, so "FF0000FF" is opaque blue. Six
                     // digits such as "0000FF" give alpha 0, which is fully transparent. Values
@@ -187,13 +187,13 @@ namespace SkinLib {
                     pnl.ForeColor = Color.FromArgb(Convert.ToInt32(setting, 16));
                 }
 
-                setting = (string)defaultState.Attribute("backColour", "");
+                setting = defaultState.Attribute("backColour", "");
                 if (setting.Length > 0) {
                     pnl.BackColor = Color.FromArgb(Convert.ToInt32(setting, 16));
                 }
 
                 // Apply the background image
-                string background = defaultState.Attribute("image", "-").ToString();
+                string background = defaultState.Attribute("image", "-");
                 if (background != "-") {
                     // The "-" default is what skips loading when the state or its image attribute
                     // is absent.
@@ -222,7 +222,7 @@ namespace SkinLib {
                 button.Visible  = Convert.ToBoolean(node.Attribute("visible", "true"));
 
                 // Apply the text colour
-                string setting = (string)node.Attribute("textColour", "");
+                string setting = node.Attribute("textColour", "");
                 if (setting.Length > 0) {
                     button.TextColour = Color.FromArgb(Convert.ToInt32(setting, 16));
                 } // End if
@@ -231,9 +231,9 @@ namespace SkinLib {
                 if (node.HasChild("action")) {
                     // Register this control using a manager. This is a general manager
                     // class which accepts callbacks to communicate with any parent
-                    XmlNode action    = (XmlNode)node.GetChild("action", 0);
-                    string  actType   = (string)action.Attribute("type", "-");
-                    string  actScript = (string)action.Attribute("arguments", "-");
+                    XmlNode action    = node.GetChild("action", 0);
+                    string  actType   = action.Attribute("type", "-");
+                    string  actScript = action.Attribute("arguments", "-");
 
                     // Registration happens on every reskin of this button, so reskinning more than
                     // once registers it again with the same tag.
@@ -242,30 +242,30 @@ namespace SkinLib {
 
                 // Check if this control has audio support
                 if (node.HasChild("audio")) {
-                    XmlNode audioConfigurations = (XmlNode)node.GetChild("audio", 0);
+                    XmlNode audioConfigurations = node.GetChild("audio", 0);
 
                     // If the control has audio configurations
                     int total = audioConfigurations.ChildCount("event");
                     for (int i=0;i<total;i++) {
                         // Get the audio node
-                        XmlNode audioEvent = (XmlNode)audioConfigurations.GetChild("event", i);
+                        XmlNode audioEvent = audioConfigurations.GetChild("event", i);
 
                         // Store the data
-                        string eventType = (string)audioEvent.Attribute("type", "");
+                        string eventType = audioEvent.Attribute("type", "");
                         // Event types other than "hover" and "activate" are ignored. A repeated
                         // type overwrites the earlier one, so the last entry wins.
                         switch (eventType) {
                             // Hover event
                             case "hover":
                                 // Configure the button's audio settings
-                                button.HoverAudio = new AudioConfig(m_skinPath + (string)audioEvent.Attribute("file", ""),
+                                button.HoverAudio = new AudioConfig(m_skinPath + audioEvent.Attribute("file", ""),
                                                                     Convert.ToInt32(audioEvent.Attribute("volume", "0")));
                             break;
 
                             // Button is selected
                             case "activate":
                                 // Configure the button's audio settings
-                                button.SelectAudio = new AudioConfig(m_skinPath + (string)audioEvent.Attribute("file", ""),
+                                button.SelectAudio = new AudioConfig(m_skinPath + audioEvent.Attribute("file", ""),
                                                                      Convert.ToInt32(audioEvent.Attribute("volume", "0")));
                             break;
                         } // End switch
@@ -273,7 +273,7 @@ namespace SkinLib {
                 } // End if
 
                 // Apply the control's font
-                string  buttonFont = (string)node.Attribute("font", "-");
+                string  buttonFont = node.Attribute("font", "-");
                 // If the button doesn't use the standard font
                 if (buttonFont != "-") {
                     Font currentFont = button.Font;
@@ -288,14 +288,14 @@ namespace SkinLib {
                 } // End if
 
                 // Apply the possibly translated button text
-                button.Text = LanguageDb.GetElement((string)node.Attribute("text", "-"));
+                button.Text = LanguageDb.GetElement(node.Attribute("text", "-"));
 
                 XmlNode current;
                 string imagePath;
 
                 // Up state image
                 current = GetState(ref node, "up");
-                imagePath = current.Attribute("image", "-").ToString();
+                imagePath = current.Attribute("image", "-");
                 // If the state has an image
                 if (imagePath != "-") {
                     // SkinnedButton paints its images only when all five states are set. Any
@@ -305,7 +305,7 @@ namespace SkinLib {
 
                 // Default state image
                 current = GetState(ref node, "default");
-                imagePath = (string)current.Attribute("image", "-");
+                imagePath = current.Attribute("image", "-");
                 // If the state has an image
                 if (imagePath != "-") {
                     button.DefaultImage = LoadImage(m_skinPath + imagePath);
@@ -313,7 +313,7 @@ namespace SkinLib {
 
                 // Hover state image
                 current = GetState(ref node, "hover");
-                imagePath = (string)current.Attribute("image", "-");
+                imagePath = current.Attribute("image", "-");
                 // If the state has an image
                 if (imagePath != "-") {
                     button.HoverImage = LoadImage(m_skinPath + imagePath);
@@ -321,7 +321,7 @@ namespace SkinLib {
 
                 // Down state image
                 current = GetState(ref node, "down");
-                imagePath = (string)current.Attribute("image", "-");
+                imagePath = current.Attribute("image", "-");
                 // If the state has an image
                 if (imagePath != "-") {
                     button.DownImage = LoadImage(m_skinPath + imagePath);
@@ -329,7 +329,7 @@ namespace SkinLib {
 
                 // Disabled state image
                 current = GetState(ref node, "disabled");
-                imagePath = (string)current.Attribute("image", "-");
+                imagePath = current.Attribute("image", "-");
                 // If the state has an image
                 if (imagePath != "-") {
                     button.DisabledImage = LoadImage(m_skinPath + imagePath);
@@ -354,7 +354,7 @@ namespace SkinLib {
                 frm.Size = new Size (Convert.ToInt32(node.Attribute("width", "0")), Convert.ToInt32(node.Attribute("height", "0")));
 
                 // Apply the text
-                frm.Text = LanguageDb.GetElement((string)node.Attribute("text", "-"));
+                frm.Text = LanguageDb.GetElement(node.Attribute("text", "-"));
             } // End if
         } // End of ReskinForm
 
@@ -397,13 +397,13 @@ namespace SkinLib {
                 lbl.Visible  = Convert.ToBoolean(node.Attribute("visible", "true"));
 
                 // Apply the configuration
-                string setting = (string)node.Attribute("textColour", "");
+                string setting = node.Attribute("textColour", "");
                 if (setting.Length > 0) {
                     lbl.ForeColor = Color.FromArgb(Convert.ToInt32(setting, 16));
                 }
 
                 // Apply the control's font
-                string  btnFont = (string)node.Attribute("font", "-");
+                string  btnFont = node.Attribute("font", "-");
                 // If the label doesn't use the standard font
                 if (btnFont != "-") {
                     Font currentFont = lbl.Font;
@@ -418,7 +418,7 @@ namespace SkinLib {
                 } // End if
 
                 // Apply the possibly translated label text
-                lbl.Text = LanguageDb.GetElement((string)node.Attribute("text", "-"));
+                lbl.Text = LanguageDb.GetElement(node.Attribute("text", "-"));
             } // End if
         } // End of ReskinLabel
 
@@ -442,13 +442,13 @@ namespace SkinLib {
                 btn.Visible  = Convert.ToBoolean(node.Attribute("visible", "true"));
 
                 // Apply the configuration
-                string setting = (string)node.Attribute("textColour", "");
+                string setting = node.Attribute("textColour", "");
                 if (setting.Length > 0) {
                     btn.ForeColor = Color.FromArgb(Convert.ToInt32(setting, 16));
                 }
 
                 // Apply the control's font
-                string  btnFont = (string)node.Attribute("font", "-");
+                string  btnFont = node.Attribute("font", "-");
                 // If the button doesn't use the standard font
                 if (btnFont != "-") {
                     Font currentFont = btn.Font;
@@ -461,22 +461,22 @@ namespace SkinLib {
                 } // End if
 
                 // Apply the possibly translated button text
-                btn.Text = LanguageDb.GetElement((string)node.Attribute("text", "-"));
+                btn.Text = LanguageDb.GetElement(node.Attribute("text", "-"));
             } // End if
         } // End of ReskinBasicButton
 
         // Get element's state node
         private static XmlNode GetState(ref XmlNode elementNode, string stateName) {
             // Every element passed here is expected to have a "states" child.
-            XmlNode states = (XmlNode)elementNode.GetChild("states", 0);
+            XmlNode states = elementNode.GetChild("states", 0);
             
             // Go through each state
             for (int i=0;i<states.ChildCount("state");i++) {
                 // Get the node
-                XmlNode state = (XmlNode)states.GetChild("state", i);
+                XmlNode state = states.GetChild("state", i);
 
                 // If the tag matches
-                if ((string)state.Attribute("type", "-") == stateName) {
+                if (state.Attribute("type", "-") == stateName) {
                     // Return the state
                     return state;
                 } // End if
@@ -494,7 +494,7 @@ namespace SkinLib {
                 node = m_skinFile.GetNode("skin/element", i);
 
                 // If this is our element
-                if ((string)node.Attribute("name", "-") == name) {
+                if (node.Attribute("name", "-") == name) {
                     // The first matching element wins, and later duplicates are ignored. On a
                     // miss, node is left at the last element examined, so callers use it only when
                     // true is returned.
@@ -513,8 +513,8 @@ namespace SkinLib {
                 node = m_skinFile.GetNode("skin/element", i);
 
                 // If this is our element
-                if ((string)node.Attribute("type", "-") == type &&
-                    (string)node.Attribute("name", "-") == name) {
+                if (node.Attribute("type", "-") == type &&
+                    node.Attribute("name", "-") == name) {
 
                     // Both type and name must match. A name that appears under several types
                     // therefore gives each type its own entry.
