@@ -280,7 +280,7 @@ namespace SkinLib {
                     try {
                         // The size goes through Convert.ToInt32, so "10.5" throws, the catch keeps
                         // the previous font, and only whole point sizes take effect.
-                        button.Font = new Font(buttonFont, (float)Convert.ToInt32(node.Attribute("fontSize", "12")));
+                        button.Font = new Font(buttonFont, Convert.ToInt32(node.Attribute("fontSize", "12")));
                     } // End try
                     catch {
                         button.Font = currentFont;
@@ -410,7 +410,7 @@ namespace SkinLib {
                     try {
                         // A failed font creation keeps the label's previous font instead of
                         // leaving it unset.
-                        lbl.Font = new Font(btnFont, (float)Convert.ToInt32(node.Attribute("fontSize", "12")));
+                        lbl.Font = new Font(btnFont, Convert.ToInt32(node.Attribute("fontSize", "12")));
                     } // End try
                     catch {
                         lbl.Font = currentFont;
@@ -453,7 +453,7 @@ namespace SkinLib {
                 if (btnFont != "-") {
                     Font currentFont = btn.Font;
                     try {
-                        btn.Font = new Font(btnFont, (float)Convert.ToInt32(node.Attribute("fontSize", "12")));
+                        btn.Font = new Font(btnFont, Convert.ToInt32(node.Attribute("fontSize", "12")));
                     } // End try
                     catch {
                         btn.Font = currentFont;
