@@ -362,7 +362,6 @@ namespace SkinLib {
         private static void ReskinDefault(ref Control control) {
             // Find the element tag/name
             string elementTag = (control.Name.Length == 0) ? (string)control.Tag : control.Name;
-            string elementType = control.GetType().ToString();
 
             // Try to find the element entry
             XmlNode node = null;
