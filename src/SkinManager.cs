@@ -402,14 +402,14 @@ namespace SkinLib {
                 }
 
                 // Apply the control's font
-                string  btnFont = node.Attribute("font", "-");
+                string  lblFont = node.Attribute("font", "-");
                 // If the label doesn't use the standard font
-                if (btnFont != "-") {
+                if (lblFont != "-") {
                     Font currentFont = lbl.Font;
                     try {
                         // A failed font creation keeps the label's previous font instead of
                         // leaving it unset.
-                        lbl.Font = new Font(btnFont, Convert.ToInt32(node.Attribute("fontSize", "12")));
+                        lbl.Font = new Font(lblFont, Convert.ToInt32(node.Attribute("fontSize", "12")));
                     } // End try
                     catch {
                         lbl.Font = currentFont;
